@@ -50,7 +50,7 @@ namespace UltraGanttViewPrintDemo_CS
             ultraCalendarInfo1.Owners.Add("Ted");
             ultraCalendarInfo1.Owners.Add("Jun");
             ultraCalendarInfo1.Owners.Add("Daniel");
-            ultraCalendarInfo1.Owners.Add("Kathey");
+            ultraCalendarInfo1.Owners.Add("Kathy");
             ultraCalendarInfo1.Owners.Add("Jane");
 
         }
@@ -91,7 +91,7 @@ namespace UltraGanttViewPrintDemo_CS
             // Create the tasks
             // Create a root task
             Task rootTask = this.ultraCalendarInfo1.Tasks.Add(DateTime.Today,
-                new TimeSpan(20, 0, 0, 0), rm.GetString("RootTask"), this.ultraCalendarInfo1.Projects[1].Key);
+                new TimeSpan(20, 0, 0, 0), rm.GetString("RootTask"), this.ultraCalendarInfo1.Projects[0].Key);
 
             // Create 5 parent tasks with rootTask as parent
             for (int i = 1; i <= 5; i++)

@@ -395,9 +395,9 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
             {
                 if (firstPageInfos.Count > 1)
                 {
-                    // This error is written to the document's ErrorText, not to errorText, so
-                    // BeginPrint does not see it as a failure.
-                    printDocument.ErrorText = SR.GetString("UltraGantViewPrintDocument_Error_ColumnsAreTooWide");
+                    // The repeating columns don't fit on one page: BeginPrint reports this through
+                    // errorText and cancels the print.
+                    errorText = SR.GetString("UltraGantViewPrintDocument_Error_ColumnsAreTooWide");
                     return;
                 }
                 else if (firstPageInfos.Count > 0)

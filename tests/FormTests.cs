@@ -1,0 +1,201 @@
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Infragistics.Win;
+using Infragistics.Win.UltraWinEditors;
+using Infragistics.Win.UltraWinGanttView;
+using Infragistics.Win.UltraWinGanttView.Printing;
+using Infragistics.Win.UltraWinSchedule;
+using UltraGanttViewPrintDemo_CS;
+using Xunit;
+
+namespace GanttViewPrint.Tests
+{
+	/// <summary>The demo's jobs, through the form as Program starts it.</summary>
+	public class FormTests : IDisposable
+	{
+		private readonly frmGanttViewPrintDemo form = new frmGanttViewPrintDemo();
+		private readonly UltraGanttViewPrintDocument document;
+		private readonly PageRecorder recorder;
+
+		public FormTests()
+		{
+			this.form.Show();
+			this.document = this.Get<UltraGanttViewPrintDocument>("ultraGanttViewPrintDocument1");
+			this.recorder = new PageRecorder(this.document);
+			this.document.DrawFilter = this.recorder;
+		}
+
+		public void Dispose()
+		{
+			this.form.Dispose();
+		}
+
+		private T Get<T>(string name)
+		{
+			return Support.Field<T>(this.form, name);
+		}
+
+		private PreviewPageInfo[] Preview()
+		{
+			return Support.Preview(this.document);
+		}
+
+		[Fact]
+		public void StartShowsTheSampleProjectInGridAndTimeline()
+		{
+			UltraGanttView view = this.Get<UltraGanttView>("ultraGanttView1");
+			Infragistics.Win.UltraWinGrid.UltraGridBand band = view.Grid.DisplayLayout.Bands[0];
+
+			Assert.Equal(56, view.Grid.Rows.Count);
+			Assert.Equal("Kathy", view.Grid.Rows[9].GetCellText(band.Columns["Resources"]));
+			Assert.Equal("7SS", view.Grid.Rows[10].GetCellText(band.Columns["Dependencies"]));
+
+			view.UIElement.VerifyChildElements(true);
+			GanttViewTimelineAreaUIElement timeline = view.UIElement.ChildElements.OfType<GanttViewTimelineAreaUIElement>().Single();
+			Assert.Contains(timeline.ChildElements, e => e is GanttViewTaskBarUIElement);
+		}
+
+		[Fact]
+		public void PrintPreviewShowsThePagesWithTheLegendTextsOfEachPage()
+		{
+			this.Get<UltraTextEditor>("txtLeft").Text = "[Page #]/[Total Pages]";
+			this.Get<UltraTextEditor>("txtRight").Text = "[Horizontal Page #]-[Vertical Page #]";
+			Form dialog = null;
+			Timer timer = new Timer { Interval = 100 };
+			DateTime end = DateTime.Now.AddSeconds(20);
+			timer.Tick += (s, e) =>
+			{
+				dialog = Application.OpenForms.OfType<PrintPreviewDialog>().FirstOrDefault() ?? dialog;
+				if (dialog != null && (this.recorder.Details.Count >= 2 || DateTime.Now > end))
+				{
+					timer.Stop();
+					dialog.Close();
+				}
+			};
+			timer.Start();
+
+			this.Get<Infragistics.Win.Misc.UltraButton>("btnPrintPreview").PerformClick();
+
+			Assert.Same(this.document, ((PrintPreviewDialog)dialog).Document);
+			Assert.Equal(2, this.recorder.Pages.Count);
+			Assert.Contains("Task Name", this.recorder.Texts(0));
+			Assert.Contains(this.recorder.Pages[0], e => e is GanttViewTaskBarUIElement);
+			Assert.Equal(new[] { "1/2", "2/2" }, this.recorder.Details.Select(d => d[0]));
+			Assert.Equal(new[] { "1-1", "1-2" }, this.recorder.Details.Select(d => d[2]));
+		}
+
+		[Theory]
+		[InlineData(ShowLegend.Never, "00")]
+		[InlineData(ShowLegend.OnEveryPage, "11")]
+		[InlineData(ShowLegend.OnBottomOfLastVerticalPage, "01")]
+		[InlineData(ShowLegend.OnTheLegendPage, "001")]
+		public void ShowLegendPlacesTheLegend(ShowLegend showLegend, string legendOnPages)
+		{
+			this.Get<UltraComboEditor>("cmbShowLegend").SelectedIndex = (int)showLegend;
+
+			this.Preview();
+
+			string found = string.Concat(this.recorder.Pages.Select(p => p.OfType<LegendUIElement>().Any() ? "1" : "0"));
+			Assert.Equal(legendOnPages, found);
+		}
+
+		[Fact]
+		public void DetailsAreaWidthSizesTheDetailsArea()
+		{
+			UltraNumericEditor editor = this.Get<UltraNumericEditor>("editDetailsAreaWidth");
+			editor.Value = 3;
+			this.Preview();
+			Assert.Equal(300, this.recorder.On<LegendDetailsAreaUIElement>(0).Single().Rect.Width);
+
+			editor.Value = 0;
+			this.Preview();
+			Assert.Empty(this.recorder.On<LegendDetailsAreaUIElement>(0));
+		}
+
+		[Fact]
+		public void AppearanceEditedInThePropertyGridShowsInThePreview()
+		{
+			this.Get<UltraComboEditor>("cmbLegendAppearances").SelectedIndex = 1;
+			PropertyGrid grid = this.Get<PropertyGrid>("pgLegendAppearances");
+			Assert.Same(this.document.LegendSettings.DetailsAreaSettings.Appearance, grid.SelectedObject);
+
+			((AppearanceBase)grid.SelectedObject).BackColor = Color.Red;
+
+			Assert.True(Support.HasPixel((Bitmap)this.Preview()[0].Image, c => c.R == 255 && c.G == 0 && c.B == 0));
+		}
+
+		[Fact]
+		public void AutoSizeSizesTheColumnsToTheirContent()
+		{
+			int width = 0;
+			this.document.InitializeGanttView += (s, e) => width = e.Control.Grid.DisplayLayout.Bands[0].Columns["Duration"].Width;
+			UltraComboEditor autoSize = this.Get<UltraComboEditor>("cmbAutoSize");
+
+			autoSize.SelectedIndex = (int)AutoSize.None;
+			this.Preview();
+			Assert.Equal(80, width);
+
+			autoSize.SelectedIndex = (int)AutoSize.SizeColumnsToContent;
+			this.Preview();
+			Assert.InRange(width, 40, 79);
+		}
+
+		[Fact]
+		public void PrintColorStyleChangesThePrintedColors()
+		{
+			UltraComboEditor style = this.Get<UltraComboEditor>("cmbPrintColorStyle");
+			Func<Color, bool> colored = c => c.R != c.G || c.G != c.B;
+
+			Assert.True(Support.HasPixel((Bitmap)this.Preview()[0].Image, colored));
+
+			style.SelectedIndex = (int)ColorRenderMode.GrayScale;
+			Assert.False(Support.HasPixel((Bitmap)this.Preview()[0].Image, colored));
+		}
+
+		[Fact]
+		public void ColumnsOnEveryPageRepeatOnEachHorizontalPage()
+		{
+			this.document.EndDateTime = DateTime.Today.AddDays(70);
+			this.Get<UltraNumericEditor>("edPrintNoOfColumns").Value = 3;
+
+			this.Preview();
+
+			Assert.True(this.recorder.Pages.Count > 4);
+			foreach (int page in Enumerable.Range(0, this.recorder.Pages.Count))
+				Assert.Equal(new[] { "Task Name", "Duration" }, this.recorder.Texts(page).Skip(1).Take(2));
+		}
+
+		[Fact]
+		public void InitializeGanttViewChangesOnlyThePrintedCopy()
+		{
+			UltraGanttView view = this.Get<UltraGanttView>("ultraGanttView1");
+
+			this.Preview();
+
+			Assert.DoesNotContain("Finish", this.recorder.Texts(0));
+			Assert.Contains("Start", this.recorder.Texts(0));
+			Assert.Equal(DefaultableBoolean.Default, view.GridSettings.ColumnSettings[TaskField.EndDateTime].Visible);
+			Assert.False(view.Grid.DisplayLayout.Bands[0].Columns["EndDateTime"].Hidden);
+			Assert.NotEqual(1, view.GridSettings.ColumnSettings[TaskField.ID].VisiblePosition);
+		}
+
+		[Fact]
+		public void PrintSendsThePagesToThePrinter()
+		{
+			string folder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+			int before = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf").Length : 0;
+			this.document.PrintController = new StandardPrintController();
+
+			this.document.Print();
+
+			DateTime end = DateTime.Now.AddSeconds(30);
+			while (DateTime.Now < end && (!Directory.Exists(folder) || Directory.GetFiles(folder, "*.pdf").Length == before))
+				System.Threading.Thread.Sleep(250);
+			Assert.Equal(before + 1, Directory.GetFiles(folder, "*.pdf").Length);
+		}
+	}
+}
