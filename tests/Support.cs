@@ -51,7 +51,7 @@ namespace GanttViewPrint.Tests
 		/// <summary>The texts of the cells (headers included) printed on the page, top to bottom, left to right.</summary>
 		internal List<string> Texts(int page)
 		{
-			return this.On<GanttViewTextUIElement>(page).Select(e => Support.Field<string>(e, "text")).ToList();
+			return this.On<GanttViewTextUIElement>(page).Select(e => Support.Field<string>(e, "text") ?? string.Empty).ToList();
 		}
 	}
 

@@ -465,12 +465,12 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
                 HorizontalPrintPageInfo pageInfo = new HorizontalPrintPageInfo();
 
                 // With a repeating set, its width is reserved on every page, and
-                // currentColumnIndex skips its columns again on each pass. The skip adds up page
-                // after page, so the repeating columns are never laid out twice.
+                // currentColumnIndex starts past its columns, so the repeating columns are never
+                // laid out twice and the columns after them are never skipped.
                 if (repeatingPageInfo != null)
                 {
                     widthRemainingOnPage -= repeatingPageInfo.IdealGridAreaWidth;
-                    currentColumnIndex += repeatingPageInfo.GridColumns.Count;
+                    currentColumnIndex = Math.Max(currentColumnIndex, repeatingPageInfo.GridColumns.Count);
                 }
                 else if (rowSelectorOnEveryPage || pageInfos.Count == 0)
                 {
@@ -546,21 +546,17 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
                         }
 
                         // Past the range end, the chunk is clamped to one interval beyond
-                        // EndDateTime. Zeroing unusedWidth then moves the cursor past the range,
-                        // so no more pages follow.
+                        // EndDateTime. The cursor then lies past the range, so no more pages
+                        // follow.
                         if (timelineEnd > fullTimelineRange.EndDateTime)
                         {
                             timelineEnd = fullTimelineRange.EndDateTime;
-                            unusedWidth = 0;
                             timelineEnd = primaryInterval.GetNextDate(timelineEnd, true);
                         }
 
-                        // With leftover width, the next page starts exactly at this chunk's end.
-                        // Otherwise it starts one interval later.
-                        if (unusedWidth > 0)
-                            fullTimelineStart = timelineEnd;
-                        else
-                            fullTimelineStart = primaryInterval.GetNextDate(timelineEnd, true);
+                        // The next page starts exactly at this chunk's end, whether or not the
+                        // page was filled exactly, so no interval is skipped between pages.
+                        fullTimelineStart = timelineEnd;
 
                         pageInfo.DateTimeRange = new DateTimeRange(timelineStart, timelineEnd);
 
