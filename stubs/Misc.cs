@@ -5,17 +5,14 @@ using Infragistics.Win.UltraWinEditors;
 
 namespace Infragistics.Win.Misc
 {
-	public class UltraButton : Button, ISupportInitialize
+	public class UltraButton : Button
 	{
-		public void BeginInit() { }
-
-		public void EndInit() { }
 	}
 
 	/// <summary>
 	/// A label whose appearance's colours and font are applied to it.
 	/// </summary>
-	public class UltraLabel : Label, ISupportInitialize
+	public class UltraLabel : Label
 	{
 		private Appearance appearance;
 
@@ -32,10 +29,6 @@ namespace Infragistics.Win.Misc
 				AppearanceApplier.Apply(this, value);
 			}
 		}
-
-		public void BeginInit() { }
-
-		public void EndInit() { }
 
 		private void OnAppearanceChanged(Infragistics.Shared.PropChangeInfo propChange)
 		{

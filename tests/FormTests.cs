@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
@@ -59,28 +60,37 @@ namespace GanttViewPrint.Tests
 			Assert.Contains(timeline.ChildElements, e => e is GanttViewTaskBarUIElement);
 		}
 
-		[Fact]
-		public void PrintPreviewShowsThePagesWithTheLegendTextsOfEachPage()
+		/// <summary>Clicks Print Preview; once the dialog has previewed the pages, runs the action on it and closes it.</summary>
+		private PrintPreviewDialog ClickPrintPreview(Action<PrintPreviewDialog> action)
 		{
-			this.Get<UltraTextEditor>("txtLeft").Text = "[Page #]/[Total Pages]";
-			this.Get<UltraTextEditor>("txtRight").Text = "[Horizontal Page #]-[Vertical Page #]";
-			Form dialog = null;
+			PrintPreviewDialog dialog = null;
 			Timer timer = new Timer { Interval = 100 };
 			DateTime end = DateTime.Now.AddSeconds(20);
 			timer.Tick += (s, e) =>
 			{
 				dialog = Application.OpenForms.OfType<PrintPreviewDialog>().FirstOrDefault() ?? dialog;
-				if (dialog != null && (this.recorder.Details.Count >= 2 || DateTime.Now > end))
+				if (dialog != null && (this.recorder.Pages.Count >= 2 || DateTime.Now > end))
 				{
 					timer.Stop();
+					action(dialog);
 					dialog.Close();
 				}
 			};
 			timer.Start();
 
 			this.Get<Infragistics.Win.Misc.UltraButton>("btnPrintPreview").PerformClick();
+			return dialog;
+		}
 
-			Assert.Same(this.document, ((PrintPreviewDialog)dialog).Document);
+		[Fact]
+		public void PrintPreviewShowsThePagesWithTheLegendTextsOfEachPage()
+		{
+			this.Get<UltraTextEditor>("txtLeft").Text = "[Page #]/[Total Pages]";
+			this.Get<UltraTextEditor>("txtRight").Text = "[Horizontal Page #]-[Vertical Page #]";
+
+			PrintPreviewDialog dialog = this.ClickPrintPreview(d => { });
+
+			Assert.Same(this.document, dialog.Document);
 			Assert.Equal(2, this.recorder.Pages.Count);
 			Assert.Contains("Task Name", this.recorder.Texts(0));
 			Assert.Contains(this.recorder.Pages[0], e => e is GanttViewTaskBarUIElement);
@@ -184,18 +194,23 @@ namespace GanttViewPrint.Tests
 		}
 
 		[Fact]
-		public void PrintSendsThePagesToThePrinter()
+		public void PrintFromThePreviewSendsThePagesToThePrinter()
 		{
 			string folder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
-			int before = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf").Length : 0;
-			this.document.PrintController = new StandardPrintController();
+			Func<int> count = () => Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf").Length : 0;
+			int before = count();
 
-			this.document.Print();
+			this.ClickPrintPreview(dialog =>
+			{
+				ToolBar toolBar = dialog.Controls.OfType<ToolBar>().Single();
+				typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.Instance | BindingFlags.NonPublic)
+					.Invoke(toolBar, new object[] { new ToolBarButtonClickEventArgs(toolBar.Buttons[0]) });
+			});
 
 			DateTime end = DateTime.Now.AddSeconds(30);
-			while (DateTime.Now < end && (!Directory.Exists(folder) || Directory.GetFiles(folder, "*.pdf").Length == before))
+			while (DateTime.Now < end && count() == before)
 				System.Threading.Thread.Sleep(250);
-			Assert.Equal(before + 1, Directory.GetFiles(folder, "*.pdf").Length);
+			Assert.Equal(before + 1, count());
 		}
 	}
 }

@@ -13,21 +13,19 @@ namespace Infragistics.Win.UltraWinSchedule
 	/// <summary>A project task; a task with subtasks is a summary that spans them.</summary>
 	public class Task
 	{
-		private DateTime start;
-		private TimeSpan duration;
-		private float percentComplete;
+		private readonly DateTime start;
+		private readonly TimeSpan duration;
 
 		internal Task(UltraCalendarInfo calendarInfo, Project project, Task parent, DateTime start, TimeSpan duration, string name)
 		{
 			this.CalendarInfo = calendarInfo;
-			this.Project = project;
 			this.Parent = parent;
 			this.ID = ++calendarInfo.LastTaskId;
 			this.start = start;
 			this.duration = duration;
 			this.Name = name;
 			this.Tasks = new TasksCollection(null, project, this);
-			this.Dependencies = new TaskDependenciesCollection(this);
+			this.Dependencies = new TaskDependenciesCollection();
 			this.Resources = new TaskResourcesCollection(this);
 		}
 
@@ -37,27 +35,17 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		public Task Parent { get; }
 
-		public Project Project { get; }
-
 		public UltraCalendarInfo CalendarInfo { get; }
 
 		public TasksCollection Tasks { get; }
 
 		public bool IsSummary => this.Tasks.Count > 0;
 
-		public DateTime StartDateTime
-		{
-			get { return this.IsSummary ? this.Tasks.Min(t => t.StartDateTime) : this.start; }
-			set { this.start = value; }
-		}
+		public DateTime StartDateTime => this.IsSummary ? this.Tasks.Min(t => t.StartDateTime) : this.start;
 
 		public DateTime EndDateTime => this.IsSummary ? this.Tasks.Max(t => t.EndDateTime) : this.start + this.duration;
 
-		public TimeSpan Duration
-		{
-			get { return this.IsSummary ? this.EndDateTime - this.StartDateTime : this.duration; }
-			set { this.duration = value; }
-		}
+		public TimeSpan Duration => this.IsSummary ? this.EndDateTime - this.StartDateTime : this.duration;
 
 		public TaskDependenciesCollection Dependencies { get; }
 
@@ -65,18 +53,8 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		public bool Milestone { get; set; }
 
-		public float PercentComplete
-		{
-			get { return this.percentComplete; }
-			set
-			{
-				if (value < 0 || value > 100)
-				{
-					throw new ArgumentOutOfRangeException("value", value, "PercentComplete must be between 0 and 100.");
-				}
-				this.percentComplete = value;
-			}
-		}
+		/// <summary>How much of the task is done, from 0 to 100.</summary>
+		public float PercentComplete { get; set; }
 
 		public DateTime Deadline { get; set; } = DateTime.MinValue;
 
@@ -107,11 +85,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		public Task Add(DateTime start, TimeSpan duration, string name)
 		{
-			UltraCalendarInfo info = this.parent != null ? this.parent.CalendarInfo : this.project?.CalendarInfo;
-			if (info == null)
-			{
-				throw new InvalidOperationException("Tasks can only be added to a project that belongs to a calendar info.");
-			}
+			UltraCalendarInfo info = this.parent != null ? this.parent.CalendarInfo : this.project.CalendarInfo;
 			Task task = new Task(info, this.project, this.parent, start, duration, name);
 			this.Items.Add(task);
 			if (this.parent == null)
@@ -138,28 +112,19 @@ namespace Infragistics.Win.UltraWinSchedule
 	{
 		public Task Predecessor { get; internal set; }
 
-		public Task Successor { get; internal set; }
-
 		public TaskDependencyType Type { get; internal set; }
 	}
 
 	public class TaskDependenciesCollection : ReadOnlyCollection<TaskDependency>
 	{
-		private readonly Task successor;
-
-		internal TaskDependenciesCollection(Task successor) : base(new List<TaskDependency>())
+		internal TaskDependenciesCollection() : base(new List<TaskDependency>())
 		{
-			this.successor = successor;
 		}
 
 		/// <summary>Records the dependency; the tasks are not rescheduled.</summary>
 		public TaskDependency Add(Task predecessor, TaskDependencyType type)
 		{
-			if (predecessor == null)
-			{
-				throw new ArgumentNullException("predecessor");
-			}
-			TaskDependency dependency = new TaskDependency { Predecessor = predecessor, Successor = this.successor, Type = type };
+			TaskDependency dependency = new TaskDependency { Predecessor = predecessor, Type = type };
 			this.Items.Add(dependency);
 			return dependency;
 		}

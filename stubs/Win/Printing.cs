@@ -215,7 +215,31 @@ namespace Infragistics.Win.Printing
 			}
 		}
 
+		/// <summary>
+		/// Mono's printer surface draws most text wrongly or not at all, so there a page is drawn on
+		/// a bitmap, as the preview does, and the bitmap goes to the printer.
+		/// </summary>
 		protected override void OnPrintPage(PrintPageEventArgs e)
+		{
+			if ((this.PrintController != null && this.PrintController.IsPreview) || Type.GetType("Mono.Runtime") == null)
+			{
+				this.PrintPageCore(e);
+				return;
+			}
+
+			using (Bitmap bitmap = new Bitmap(e.PageBounds.Width, e.PageBounds.Height))
+			using (Graphics graphics = Graphics.FromImage(bitmap))
+			{
+				graphics.Clear(Color.White);
+
+				PrintPageEventArgs page = new PrintPageEventArgs(graphics, e.MarginBounds, e.PageBounds, e.PageSettings);
+				this.PrintPageCore(page);
+				e.HasMorePages = page.HasMorePages;
+				e.Graphics.DrawImage(bitmap, e.PageBounds);
+			}
+		}
+
+		private void PrintPageCore(PrintPageEventArgs e)
 		{
 			this.pageNumber++;
 			base.OnPrintPage(e);
@@ -349,12 +373,34 @@ namespace Infragistics.Win.Printing
 
 		public string Name { get; set; }
 
+		private void OnToolBarButtonClick(ToolBar toolBar, ToolBarButtonClickEventArgs e)
+		{
+			if (e.Button != toolBar.Buttons[0])
+				return;
+
+			this.Document.PrintController = new StandardPrintController();
+			this.Document.Print();
+		}
+
 		public DialogResult ShowDialog(IWin32Window owner)
 		{
 			using (PrintPreviewDialog dialog = new PrintPreviewDialog())
 			{
 				dialog.Document = this.Document;
 				dialog.Bounds = Screen.PrimaryScreen.WorkingArea;
+
+				// Mono's preview dialog leaves its print button unimplemented, so the button prints
+				// the document here.
+				if (Type.GetType("Mono.Runtime") != null)
+				{
+					foreach (Control control in dialog.Controls)
+					{
+						ToolBar toolBar = control as ToolBar;
+						if (toolBar != null)
+							toolBar.ButtonClick += (sender, e) => this.OnToolBarButtonClick(toolBar, e);
+					}
+				}
+
 				return dialog.ShowDialog(owner);
 			}
 		}
