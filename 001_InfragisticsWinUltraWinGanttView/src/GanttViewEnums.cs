@@ -45,16 +45,16 @@ namespace Infragistics.Win.UltraWinGanttView
 				throw new InvalidEnumArgumentException(propertyName, Convert.ToInt32(value), enumType);
 		}
 
-		// The holder, created and hooked to the owner's handler on first use.
-		internal static AppearanceHolder GetHolder(ref AppearanceHolder holder, SubObjectPropChangeHandler handler)
+		// The sub-object, created and hooked to the owner's handler on first use.
+		internal static T GetSubObject<T>(ref T subObject, SubObjectPropChangeHandler handler) where T : SubObjectBase, new()
 		{
-			if (holder == null)
+			if (subObject == null)
 			{
-				holder = new AppearanceHolder();
-				holder.SubObjectPropChanged += handler;
+				subObject = new T();
+				subObject.SubObjectPropChanged += handler;
 			}
 
-			return holder;
+			return subObject;
 		}
 
 		internal static bool HasAppearance(AppearanceHolder holder)

@@ -111,7 +111,7 @@ namespace Infragistics.Win.UltraWinGanttView
 
 		private AppearanceHolder Holder(ref AppearanceHolder holder)
 		{
-			return GanttViewUtilities.GetHolder(ref holder, this.SubObjectPropChangeHandler);
+			return GanttViewUtilities.GetSubObject(ref holder, this.SubObjectPropChangeHandler);
 		}
 	}
 
@@ -284,7 +284,7 @@ namespace Infragistics.Win.UltraWinGanttView
 
 		private AppearanceHolder Holder(ref AppearanceHolder holder)
 		{
-			return GanttViewUtilities.GetHolder(ref holder, this.SubObjectPropChangeHandler);
+			return GanttViewUtilities.GetSubObject(ref holder, this.SubObjectPropChangeHandler);
 		}
 	}
 

@@ -174,7 +174,7 @@ namespace Infragistics.Win.UltraWinGanttView
 
 		private AppearanceHolder Holder(ref AppearanceHolder holder)
 		{
-			return GanttViewUtilities.GetHolder(ref holder, this.SubObjectPropChangeHandler);
+			return GanttViewUtilities.GetSubObject(ref holder, this.SubObjectPropChangeHandler);
 		}
 
 		private void Set<T>(ref T target, T value, GanttViewPropertyIds id)

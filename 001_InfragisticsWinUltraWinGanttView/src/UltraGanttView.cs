@@ -205,8 +205,8 @@ namespace Infragistics.Win.UltraWinGanttView
 
 		public AppearanceBase Appearance
 		{
-			get { return GanttViewUtilities.GetHolder(ref this.appearance, this.subObjectPropChangeHandler).Appearance; }
-			set { GanttViewUtilities.GetHolder(ref this.appearance, this.subObjectPropChangeHandler).Appearance = value; }
+			get { return GanttViewUtilities.GetSubObject(ref this.appearance, this.subObjectPropChangeHandler).Appearance; }
+			set { GanttViewUtilities.GetSubObject(ref this.appearance, this.subObjectPropChangeHandler).Appearance = value; }
 		}
 
 		public bool ShouldSerializeAppearance() { return GanttViewUtilities.HasAppearance(this.appearance); }

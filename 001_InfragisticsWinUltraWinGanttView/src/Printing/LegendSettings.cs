@@ -41,11 +41,11 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
 		private UltraGanttViewPrintDocument printDocument;
 		private ShowLegend showLegend = DefaultShowLegend;
 		private float detailsAreaWidth = DefaultDetailsAreaWidth;
-		private AppearanceBase appearance;
+		private Infragistics.Win.Appearance appearance;
 		private KeyAreaSettings keyAreaSettings;
 		private DetailsAreaSettings detailsAreaSettings;
 
-		internal LegendSettings(UltraGanttViewPrintDocument printDocument, AppearanceBase appearance)
+		internal LegendSettings(UltraGanttViewPrintDocument printDocument, Infragistics.Win.Appearance appearance)
 		{
 			this.printDocument = printDocument;
 			this.appearance = appearance;
@@ -119,51 +119,15 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
 		}
 
 		/// <summary>The appearance of the whole legend; the key and details areas' own appearances take precedence.</summary>
-		public AppearanceBase Appearance
-		{
-			get
-			{
-				if (this.appearance == null)
-				{
-					this.appearance = new Infragistics.Win.Appearance();
-					this.appearance.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-				}
-
-				return this.appearance;
-			}
-		}
+		public AppearanceBase Appearance { get { return GanttViewUtilities.GetSubObject(ref this.appearance, this.SubObjectPropChangeHandler); } }
 
 		internal bool HasAppearance { get { return this.appearance != null; } }
 
-		public KeyAreaSettings KeyAreaSettings
-		{
-			get
-			{
-				if (this.keyAreaSettings == null)
-				{
-					this.keyAreaSettings = new KeyAreaSettings();
-					this.keyAreaSettings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-				}
-
-				return this.keyAreaSettings;
-			}
-		}
+		public KeyAreaSettings KeyAreaSettings { get { return GanttViewUtilities.GetSubObject(ref this.keyAreaSettings, this.SubObjectPropChangeHandler); } }
 
 		internal bool HasKeyAreaSettings { get { return this.keyAreaSettings != null; } }
 
-		public DetailsAreaSettings DetailsAreaSettings
-		{
-			get
-			{
-				if (this.detailsAreaSettings == null)
-				{
-					this.detailsAreaSettings = new DetailsAreaSettings();
-					this.detailsAreaSettings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-				}
-
-				return this.detailsAreaSettings;
-			}
-		}
+		public DetailsAreaSettings DetailsAreaSettings { get { return GanttViewUtilities.GetSubObject(ref this.detailsAreaSettings, this.SubObjectPropChangeHandler); } }
 
 		internal bool HasDetailsAreaSettings { get { return this.detailsAreaSettings != null; } }
 
@@ -197,21 +161,9 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public abstract class GanttViewLegendItemAreaSettings : SubObjectBase
 	{
-		private AppearanceBase appearance;
+		private Infragistics.Win.Appearance appearance;
 
-		public AppearanceBase Appearance
-		{
-			get
-			{
-				if (this.appearance == null)
-				{
-					this.appearance = new Infragistics.Win.Appearance();
-					this.appearance.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-				}
-
-				return this.appearance;
-			}
-		}
+		public AppearanceBase Appearance { get { return GanttViewUtilities.GetSubObject(ref this.appearance, this.SubObjectPropChangeHandler); } }
 
 		internal bool HasAppearance { get { return this.appearance != null; } }
 
