@@ -26,8 +26,8 @@ namespace Infragistics.Win.UltraWinGanttView
 
 		SelectionOverlayColor, SelectionOverlayBorderColor, RowSelectorHeaderStyle,
 		CellMultiLine, Editor, Enabled, Format, FormatInfo, ImeMode, ReadOnly, Tag, ValueList, Visible,
-		VisiblePosition, Width, Text, BarAppearance,
-		PrimaryInterval, IntervalUnits, ColumnWidth, AutoAddAdditionalInterval, DependencyLinkColor,
+		VisiblePosition, Width, Text,
+		PrimaryInterval, ColumnWidth, AutoAddAdditionalInterval, DependencyLinkColor,
 		DrawDependencyLines, MinimumColumnResizeWidth,
 	}
 

@@ -78,12 +78,7 @@ namespace Infragistics.Win.UltraWinGanttView
 		public RowSelectorHeaderStyle RowSelectorHeaderStyle
 		{
 			get { return this.rowSelectorHeaderStyle; }
-			set
-			{
-				GanttViewUtilities.ValidateEnum("RowSelectorHeaderStyle", typeof(RowSelectorHeaderStyle), value);
-				if (GanttViewUtilities.SetValue(ref this.rowSelectorHeaderStyle, value))
-					this.NotifyPropChange(GanttViewPropertyIds.RowSelectorHeaderStyle);
-			}
+			set { if (GanttViewUtilities.SetValue(ref this.rowSelectorHeaderStyle, value)) this.NotifyPropChange(GanttViewPropertyIds.RowSelectorHeaderStyle); }
 		}
 
 		/// <summary>Whether anything differs from the defaults.</summary>
@@ -205,11 +200,7 @@ namespace Infragistics.Win.UltraWinGanttView
 		public DefaultableBoolean Visible
 		{
 			get { return this.visible; }
-			set
-			{
-				GanttViewUtilities.ValidateEnum("Visible", typeof(DefaultableBoolean), value);
-				this.Set(ref this.visible, value, GanttViewPropertyIds.Visible);
-			}
+			set { this.Set(ref this.visible, value, GanttViewPropertyIds.Visible); }
 		}
 
 		/// <summary>The position of the column among the others.</summary>
@@ -219,13 +210,7 @@ namespace Infragistics.Win.UltraWinGanttView
 		public int Width
 		{
 			get { return this.width; }
-			set
-			{
-				if (value < 0)
-					throw new ArgumentOutOfRangeException("Width", value, "Width cannot be negative.");
-
-				this.Set(ref this.width, value, GanttViewPropertyIds.Width);
-			}
+			set { this.Set(ref this.width, value, GanttViewPropertyIds.Width); }
 		}
 
 		/// <summary>The caption of the column header.</summary>
@@ -316,23 +301,13 @@ namespace Infragistics.Win.UltraWinGanttView
 		public DefaultableBoolean Enabled
 		{
 			get { return this.enabled; }
-			set
-			{
-				GanttViewUtilities.ValidateEnum("Enabled", typeof(DefaultableBoolean), value);
-				if (GanttViewUtilities.SetValue(ref this.enabled, value))
-					this.NotifyPropChange(GanttViewPropertyIds.Enabled);
-			}
+			set { if (GanttViewUtilities.SetValue(ref this.enabled, value)) this.NotifyPropChange(GanttViewPropertyIds.Enabled); }
 		}
 
 		public DefaultableBoolean ReadOnly
 		{
 			get { return this.readOnly; }
-			set
-			{
-				GanttViewUtilities.ValidateEnum("ReadOnly", typeof(DefaultableBoolean), value);
-				if (GanttViewUtilities.SetValue(ref this.readOnly, value))
-					this.NotifyPropChange(GanttViewPropertyIds.ReadOnly);
-			}
+			set { if (GanttViewUtilities.SetValue(ref this.readOnly, value)) this.NotifyPropChange(GanttViewPropertyIds.ReadOnly); }
 		}
 
 		public override bool ShouldSerialize() { return this.enabled != DefaultableBoolean.Default || this.readOnly != DefaultableBoolean.Default; }

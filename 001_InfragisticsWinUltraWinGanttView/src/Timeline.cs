@@ -39,9 +39,6 @@ namespace Infragistics.Win.UltraWinGanttView
 			}
 			set
 			{
-				if (value == null)
-					throw new ArgumentNullException("PrimaryInterval");
-
 				if (value != this.primaryInterval)
 				{
 					this.SetPrimaryInterval(value);
@@ -56,13 +53,7 @@ namespace Infragistics.Win.UltraWinGanttView
 		public int ColumnWidth
 		{
 			get { return this.columnWidth; }
-			set
-			{
-				if (value < 0)
-					throw new ArgumentOutOfRangeException("ColumnWidth", value, "ColumnWidth cannot be negative.");
-
-				this.Set(ref this.columnWidth, value, GanttViewPropertyIds.ColumnWidth);
-			}
+			set { this.Set(ref this.columnWidth, value, GanttViewPropertyIds.ColumnWidth); }
 		}
 
 		/// <summary>The width of a timeline column as drawn (36 by default).</summary>
@@ -110,11 +101,7 @@ namespace Infragistics.Win.UltraWinGanttView
 		public DefaultableBoolean DrawDependencyLines
 		{
 			get { return this.drawDependencyLines; }
-			set
-			{
-				GanttViewUtilities.ValidateEnum("DrawDependencyLines", typeof(DefaultableBoolean), value);
-				this.Set(ref this.drawDependencyLines, value, GanttViewPropertyIds.DrawDependencyLines);
-			}
+			set { this.Set(ref this.drawDependencyLines, value, GanttViewPropertyIds.DrawDependencyLines); }
 		}
 
 		public int MinimumColumnResizeWidth
@@ -126,7 +113,7 @@ namespace Infragistics.Win.UltraWinGanttView
 		/// <summary>Whether anything differs from the defaults.</summary>
 		public override bool ShouldSerialize()
 		{
-			return (this.primaryInterval != null && this.primaryInterval.ShouldSerialize()) || this.additionalIntervals.Count > 0 ||
+			return this.additionalIntervals.Count > 0 ||
 				this.columnWidth != 0 || this.ShouldSerializeBarSettings() || this.ShouldSerializeBarSettingsMilestone() ||
 				this.ShouldSerializeBarSettingsSummary() || this.HasColumnHeaderAppearance || this.HasNonWorkingHourAppearance ||
 				this.HasWorkingHourAppearance || this.autoAddAdditionalInterval != DefaultableBoolean.Default || !this.dependencyLinkColor.IsEmpty ||
@@ -161,15 +148,9 @@ namespace Infragistics.Win.UltraWinGanttView
 			this.primaryInterval.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 		}
 
-		private BarSettings GetBarSettings(ref BarSettings settings)
+		private T GetBarSettings<T>(ref T settings) where T : SubObjectBase, new()
 		{
-			if (settings == null)
-			{
-				settings = new BarSettings();
-				settings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-			}
-
-			return settings;
+			return GanttViewUtilities.GetSubObject(ref settings, this.SubObjectPropChangeHandler);
 		}
 
 		private AppearanceHolder Holder(ref AppearanceHolder holder)
@@ -185,26 +166,15 @@ namespace Infragistics.Win.UltraWinGanttView
 	}
 
 	/// <summary>
-	/// A timeline interval of a number of days.
+	/// A timeline interval of a day.
 	/// </summary>
 	public class DateTimeInterval : SubObjectBase, ICloneable
 	{
-		private int intervalUnits = 1;
+		private readonly int intervalUnits = 1;
 		private UltraGanttView control;
 
 		/// <summary>The number of days of the interval.</summary>
-		public int IntervalUnits
-		{
-			get { return this.intervalUnits; }
-			set
-			{
-				if (value < 1)
-					throw new ArgumentOutOfRangeException("IntervalUnits", value, "IntervalUnits must be at least 1.");
-
-				if (GanttViewUtilities.SetValue(ref this.intervalUnits, value))
-					this.NotifyPropChange(GanttViewPropertyIds.IntervalUnits);
-			}
-		}
+		public int IntervalUnits { get { return this.intervalUnits; } }
 
 		/// <summary>Whether this is the primary interval of its control's timeline.</summary>
 		public bool IsPrimaryInterval { get { return this.control != null && this.control.TimelineSettings.PrimaryInterval == this; } }
@@ -223,14 +193,8 @@ namespace Infragistics.Win.UltraWinGanttView
 		/// <summary>A copy that belongs to no control.</summary>
 		public object Clone()
 		{
-			DateTimeInterval clone = new DateTimeInterval();
-			clone.intervalUnits = this.intervalUnits;
-			return clone;
+			return new DateTimeInterval();
 		}
-
-		public override bool ShouldSerialize() { return this.intervalUnits != 1; }
-
-		public override void Reset() { this.IntervalUnits = 1; }
 	}
 
 	/// <summary>
@@ -240,29 +204,8 @@ namespace Infragistics.Win.UltraWinGanttView
 	{
 		private Appearance barAppearance;
 
-		internal BarSettings()
-		{
-		}
-
 		/// <summary>BackColor fills the bar, BorderColor outlines it, ForeColor fills the completed part.</summary>
-		public Appearance BarAppearance
-		{
-			get
-			{
-				if (this.barAppearance == null)
-					this.SetBarAppearance(new Appearance());
-
-				return this.barAppearance;
-			}
-			set
-			{
-				if (value != this.barAppearance)
-				{
-					this.SetBarAppearance(value);
-					this.NotifyPropChange(GanttViewPropertyIds.BarAppearance);
-				}
-			}
-		}
+		public Appearance BarAppearance { get { return GanttViewUtilities.GetSubObject(ref this.barAppearance, this.SubObjectPropChangeHandler); } }
 
 		// The colour set on the appearance, else Empty; never creates the appearance.
 		internal Color GetColor(AppearancePropFlags flag)
@@ -295,17 +238,6 @@ namespace Infragistics.Win.UltraWinGanttView
 		{
 			if (this.barAppearance != null)
 				this.barAppearance.Reset();
-		}
-
-		private void SetBarAppearance(Appearance value)
-		{
-			if (this.barAppearance != null)
-				this.barAppearance.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
-
-			this.barAppearance = value;
-
-			if (this.barAppearance != null)
-				this.barAppearance.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 		}
 	}
 }

@@ -118,11 +118,7 @@ namespace Infragistics.Win.UltraWinGanttView
 		public DisplayAreas DisplayAreas
 		{
 			get { return this.displayAreas; }
-			set
-			{
-				GanttViewUtilities.ValidateEnum("DisplayAreas", typeof(DisplayAreas), value);
-				this.SetValue(ref this.displayAreas, value);
-			}
+			set { this.SetValue(ref this.displayAreas, value); }
 		}
 
 		public int VerticalSplitterWidth

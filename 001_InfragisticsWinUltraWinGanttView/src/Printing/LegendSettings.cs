@@ -94,7 +94,6 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
 				if (this.showLegend == value)
 					return;
 
-				GanttViewUtilities.ValidateEnum("ShowLegend", typeof(ShowLegend), value);
 				this.showLegend = value;
 				this.NotifyPropChange(GanttViewPropertyIds.ShowLegend);
 			}
