@@ -11,12 +11,13 @@ namespace Infragistics.Win.UltraWinEditors
 	/// </summary>
 	public class UltraComboEditor : ComboBox, ISupportInitialize
 	{
-		private Appearance appearance;
+		private readonly AppearanceApplier appearance;
 		private object lastValue;
 
 		public UltraComboEditor()
 		{
 			this.DropDownStyle = ComboBoxStyle.DropDownList;
+			this.appearance = new AppearanceApplier(this);
 		}
 
 		/// <summary>
@@ -24,19 +25,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// </summary>
 		public event EventHandler ValueChanged;
 
-		public Appearance Appearance
-		{
-			get { return this.appearance; }
-			set
-			{
-				if (this.appearance != null)
-					this.appearance.SubObjectPropChanged -= this.OnAppearanceChanged;
-				this.appearance = value;
-				if (value != null)
-					value.SubObjectPropChanged += this.OnAppearanceChanged;
-				AppearanceApplier.Apply(this, value);
-			}
-		}
+		public Appearance Appearance { get { return this.appearance.Appearance; } set { this.appearance.Appearance = value; } }
 
 		/// <summary>
 		/// The selected item's value: a <see cref="ValueListItem"/>'s DataValue, else the item; null when none is selected.
@@ -65,11 +54,6 @@ namespace Infragistics.Win.UltraWinEditors
 		public void BeginInit() { }
 
 		public void EndInit() { }
-
-		private void OnAppearanceChanged(Infragistics.Shared.PropChangeInfo propChange)
-		{
-			AppearanceApplier.Apply(this, this.appearance);
-		}
 
 		protected override void OnSelectedIndexChanged(EventArgs e)
 		{
@@ -149,17 +133,49 @@ namespace Infragistics.Win.UltraWinEditors
 	}
 
 	/// <summary>
-	/// Applies an appearance's colours and font to a control; what the appearance leaves unset is inherited.
+	/// Applies an appearance's colours and font to a control, again when it changes; what the
+	/// appearance leaves unset is inherited.
 	/// </summary>
-	internal static class AppearanceApplier
+	internal class AppearanceApplier
 	{
-		internal static void Apply(Control control, Appearance appearance)
+		private readonly Control control;
+		private Appearance appearance;
+
+		internal AppearanceApplier(Control control)
 		{
+			this.control = control;
+		}
+
+		internal Appearance Appearance
+		{
+			get
+			{
+				return this.appearance;
+			}
+			set
+			{
+				if (this.appearance != null)
+					this.appearance.SubObjectPropChanged -= this.OnAppearanceChanged;
+				this.appearance = value;
+				if (value != null)
+					value.SubObjectPropChanged += this.OnAppearanceChanged;
+				this.Apply();
+			}
+		}
+
+		private void OnAppearanceChanged(Infragistics.Shared.PropChangeInfo propChange)
+		{
+			this.Apply();
+		}
+
+		private void Apply()
+		{
+			Control control = this.control;
 			AppearanceData data = new AppearanceData();
-			if (appearance != null)
+			if (this.appearance != null)
 			{
 				AppearancePropFlags flags = AppearancePropFlags.AllRender;
-				appearance.MergeData(ref data, ref flags);
+				this.appearance.MergeData(ref data, ref flags);
 			}
 
 			if (data.ForeColor.IsEmpty)

@@ -14,26 +14,14 @@ namespace Infragistics.Win.Misc
 	/// </summary>
 	public class UltraLabel : Label
 	{
-		private Appearance appearance;
+		private readonly AppearanceApplier appearance;
 
-		public Appearance Appearance
+		public UltraLabel()
 		{
-			get { return this.appearance; }
-			set
-			{
-				if (this.appearance != null)
-					this.appearance.SubObjectPropChanged -= this.OnAppearanceChanged;
-				this.appearance = value;
-				if (value != null)
-					value.SubObjectPropChanged += this.OnAppearanceChanged;
-				AppearanceApplier.Apply(this, value);
-			}
+			this.appearance = new AppearanceApplier(this);
 		}
 
-		private void OnAppearanceChanged(Infragistics.Shared.PropChangeInfo propChange)
-		{
-			AppearanceApplier.Apply(this, this.appearance);
-		}
+		public Appearance Appearance { get { return this.appearance.Appearance; } set { this.appearance.Appearance = value; } }
 	}
 
 	public class UltraGroupBox : GroupBox, ISupportInitialize
