@@ -141,16 +141,12 @@ namespace Infragistics.Win.UltraWinSchedule
 
 	public abstract class UltraScheduleControlBase : UltraControlBase, ISupportInitialize
 	{
-		public bool IsInitializing { get; private set; }
-
 		public void BeginInit()
 		{
-			this.IsInitializing = true;
 		}
 
 		public void EndInit()
 		{
-			this.IsInitializing = false;
 		}
 	}
 

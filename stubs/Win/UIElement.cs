@@ -209,12 +209,6 @@ namespace Infragistics.Win
 			this.updateCount++;
 		}
 
-		public void EndUpdate()
-		{
-			if (this.updateCount > 0 && --this.updateCount == 0)
-				this.Invalidate();
-		}
-
 		public UIElement MainUIElement
 		{
 			get

@@ -52,8 +52,6 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
 			this.HookSubObjects();
 		}
 
-		internal UltraGanttViewPrintDocument PrintDocument { get { return this.printDocument; } }
-
 		internal void InitializePrintDocument(UltraGanttViewPrintDocument printDocument)
 		{
 			this.printDocument = printDocument;
