@@ -74,7 +74,7 @@ namespace GanttViewPrint.Tests
 			if (errorCase == 0)
 			{
 				this.view.DisplayAreas = DisplayAreas.GridOnly;
-				foreach (TaskField field in new[] { TaskField.Name, TaskField.Duration, TaskField.StartDateTime, TaskField.EndDateTime, TaskField.Dependencies, TaskField.Resources })
+				foreach (TaskField field in new[] { TaskField.Name, TaskField.Duration, TaskField.StartDateTime, TaskField.EndDateTime, TaskField.Dependencies, TaskField.Resources, TaskField.ID })
 					this.view.GridSettings.ColumnSettings[field].Visible = DefaultableBoolean.False;
 			}
 			else if (errorCase == 1)

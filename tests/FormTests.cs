@@ -4,6 +4,7 @@ using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
@@ -186,31 +187,35 @@ namespace GanttViewPrint.Tests
 
 			this.Preview();
 
-			Assert.DoesNotContain("Finish", this.recorder.Texts(0));
-			Assert.Contains("Start", this.recorder.Texts(0));
-			Assert.Equal(DefaultableBoolean.Default, view.GridSettings.ColumnSettings[TaskField.EndDateTime].Visible);
-			Assert.False(view.Grid.DisplayLayout.Bands[0].Columns["EndDateTime"].Hidden);
-			Assert.NotEqual(1, view.GridSettings.ColumnSettings[TaskField.ID].VisiblePosition);
+			Assert.Equal(new[] { "Task Name", "Duration", "ID", "Start", "Predecessors" }, this.recorder.Texts(0).Skip(1).Take(5));
+			Assert.Equal(new[] { "Name", "Duration", "StartDateTime", "EndDateTime", "Dependencies", "Resources", "ID" },
+				view.Grid.DisplayLayout.Bands[0].Columns.Where(c => !c.Hidden).Select(c => c.Key));
 		}
 
 		[Fact]
 		public void PrintFromThePreviewSendsThePagesToThePrinter()
 		{
 			string folder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
-			Func<int> count = () => Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf").Length : 0;
-			int before = count();
+			DateTime start = DateTime.Now;
+			int previewPages = 0;
 
 			this.ClickPrintPreview(dialog =>
 			{
+				previewPages = this.recorder.Pages.Count;
 				ToolBar toolBar = dialog.Controls.OfType<ToolBar>().Single();
 				typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.Instance | BindingFlags.NonPublic)
 					.Invoke(toolBar, new object[] { new ToolBarButtonClickEventArgs(toolBar.Buttons[0]) });
 			});
 
+			// cups-pdf replaces its file on each print: the PDF written since the click, by its page objects.
+			Func<int> printedPages = () => !Directory.Exists(folder) ? 0 : Directory.GetFiles(folder, "*.pdf")
+				.Where(f => File.GetLastWriteTime(f) >= start)
+				.Select(f => Regex.Matches(File.ReadAllText(f), @"/Type\s*/Page\b").Count).DefaultIfEmpty().Max();
 			DateTime end = DateTime.Now.AddSeconds(30);
-			while (DateTime.Now < end && count() == before)
+			while (DateTime.Now < end && printedPages() != previewPages)
 				System.Threading.Thread.Sleep(250);
-			Assert.Equal(before + 1, count());
+			Assert.Equal(2, previewPages);
+			Assert.Equal(previewPages, printedPages());
 		}
 	}
 }

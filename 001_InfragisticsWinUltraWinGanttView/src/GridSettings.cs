@@ -226,10 +226,10 @@ namespace Infragistics.Win.UltraWinGanttView
 
 		public bool ShouldSerializeHeaderAppearance() { return GanttViewUtilities.HasAppearance(this.headerAppearance); }
 
-		// Shown by default: the name, duration, dates, dependencies and resources.
+		// Shown by default: the name, duration, dates, dependencies, resources and the ID.
 		internal bool IsVisible
 		{
-			get { return this.visible == DefaultableBoolean.Default ? this.field <= TaskField.Resources : this.visible == DefaultableBoolean.True; }
+			get { return this.visible == DefaultableBoolean.Default ? this.field <= TaskField.Resources || this.field == TaskField.ID : this.visible == DefaultableBoolean.True; }
 		}
 
 		private string DefaultText { get { return Captions[(int)this.field]; } }
