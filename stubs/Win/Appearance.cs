@@ -84,11 +84,27 @@ namespace Infragistics.Win
 
 	public enum FontDataPropIds { Name, SizeInPoints, Bold, Italic, Strikeout, Underline }
 
-	/// <summary>Values stored under their flag; a flag with no value is not set.</summary>
+	/// <summary>Values stored under their flag (a flag with no value is not set), and the properties appearances and resolved data share.</summary>
 	[Serializable]
 	public abstract class AppearanceValues : SubObjectBase
 	{
 		internal readonly Dictionary<AppearancePropFlags, object> values = new Dictionary<AppearancePropFlags, object>();
+
+		private FontData fontData;
+
+		public Color BackColor { get { return this.Get(AppearancePropFlags.BackColor, Color.Empty); } set { this.Set(AppearancePropFlags.BackColor, value, Color.Empty); } }
+
+		public Color BackColor2 { get { return this.Get(AppearancePropFlags.BackColor2, Color.Empty); } set { this.Set(AppearancePropFlags.BackColor2, value, Color.Empty); } }
+
+		public Color ForeColor { get { return this.Get(AppearancePropFlags.ForeColor, Color.Empty); } set { this.Set(AppearancePropFlags.ForeColor, value, Color.Empty); } }
+
+		public Color BorderColor { get { return this.Get(AppearancePropFlags.BorderColor, Color.Empty); } set { this.Set(AppearancePropFlags.BorderColor, value, Color.Empty); } }
+
+		public HAlign TextHAlign { get { return this.Get(AppearancePropFlags.TextHAlign, HAlign.Default); } set { this.Set(AppearancePropFlags.TextHAlign, value, HAlign.Default); } }
+
+		public VAlign TextVAlign { get { return this.Get(AppearancePropFlags.TextVAlign, VAlign.Default); } set { this.Set(AppearancePropFlags.TextVAlign, value, VAlign.Default); } }
+
+		public FontData FontData { get { return this.fontData ?? (this.fontData = new FontData(this)); } }
 
 		internal T Get<T>(AppearancePropFlags flag, T defaultValue)
 		{
@@ -188,22 +204,6 @@ namespace Infragistics.Win
 	/// <summary>The appearance properties resolved for drawing, gathered by merging appearances.</summary>
 	public class AppearanceData : AppearanceValues
 	{
-		private FontData fontData;
-
-		public Color BackColor { get { return this.Get(AppearancePropFlags.BackColor, Color.Empty); } set { this.Set(AppearancePropFlags.BackColor, value, Color.Empty); } }
-
-		public Color BackColor2 { get { return this.Get(AppearancePropFlags.BackColor2, Color.Empty); } set { this.Set(AppearancePropFlags.BackColor2, value, Color.Empty); } }
-
-		public Color ForeColor { get { return this.Get(AppearancePropFlags.ForeColor, Color.Empty); } set { this.Set(AppearancePropFlags.ForeColor, value, Color.Empty); } }
-
-		public Color BorderColor { get { return this.Get(AppearancePropFlags.BorderColor, Color.Empty); } set { this.Set(AppearancePropFlags.BorderColor, value, Color.Empty); } }
-
-		public HAlign TextHAlign { get { return this.Get(AppearancePropFlags.TextHAlign, HAlign.Default); } set { this.Set(AppearancePropFlags.TextHAlign, value, HAlign.Default); } }
-
-		public VAlign TextVAlign { get { return this.Get(AppearancePropFlags.TextVAlign, VAlign.Default); } set { this.Set(AppearancePropFlags.TextVAlign, value, VAlign.Default); } }
-
-		public FontData FontData { get { return this.fontData ?? (this.fontData = new FontData(this)); } }
-
 		public bool HasFontData
 		{
 			get { return this.HavePropertiesBeenSet((AppearancePropFlags)65011720L); }
@@ -237,13 +237,7 @@ namespace Infragistics.Win
 	[Serializable]
 	public abstract class AppearanceBase : AppearanceValues
 	{
-		private FontData fontData;
-
-		public Color BackColor { get { return this.Get(AppearancePropFlags.BackColor, Color.Empty); } set { this.Set(AppearancePropFlags.BackColor, value, Color.Empty); } }
-
 		public Color BackColorDisabled { get { return this.Get(AppearancePropFlags.BackColorDisabled, Color.Empty); } set { this.Set(AppearancePropFlags.BackColorDisabled, value, Color.Empty); } }
-
-		public Color BackColor2 { get { return this.Get(AppearancePropFlags.BackColor2, Color.Empty); } set { this.Set(AppearancePropFlags.BackColor2, value, Color.Empty); } }
 
 		public Color BackColorDisabled2 { get { return this.Get(AppearancePropFlags.BackColorDisabled2, Color.Empty); } set { this.Set(AppearancePropFlags.BackColorDisabled2, value, Color.Empty); } }
 
@@ -255,21 +249,13 @@ namespace Infragistics.Win
 
 		public GradientAlignment BackGradientAlignment { get { return this.Get(AppearancePropFlags.BackGradientAlignment, GradientAlignment.Default); } set { this.Set(AppearancePropFlags.BackGradientAlignment, value, GradientAlignment.Default); } }
 
-		public Color ForeColor { get { return this.Get(AppearancePropFlags.ForeColor, Color.Empty); } set { this.Set(AppearancePropFlags.ForeColor, value, Color.Empty); } }
-
 		public Color ForeColorDisabled { get { return this.Get(AppearancePropFlags.ForeColorDisabled, Color.Empty); } set { this.Set(AppearancePropFlags.ForeColorDisabled, value, Color.Empty); } }
 
 		public Alpha ForegroundAlpha { get { return this.Get(AppearancePropFlags.ForegroundAlpha, Alpha.Default); } set { this.Set(AppearancePropFlags.ForegroundAlpha, value, Alpha.Default); } }
 
-		public Color BorderColor { get { return this.Get(AppearancePropFlags.BorderColor, Color.Empty); } set { this.Set(AppearancePropFlags.BorderColor, value, Color.Empty); } }
-
 		public Color BorderColor3DBase { get { return this.Get(AppearancePropFlags.BorderColor3DBase, Color.Empty); } set { this.Set(AppearancePropFlags.BorderColor3DBase, value, Color.Empty); } }
 
 		public Alpha BorderAlpha { get { return this.Get(AppearancePropFlags.BorderAlpha, Alpha.Default); } set { this.Set(AppearancePropFlags.BorderAlpha, value, Alpha.Default); } }
-
-		public HAlign TextHAlign { get { return this.Get(AppearancePropFlags.TextHAlign, HAlign.Default); } set { this.Set(AppearancePropFlags.TextHAlign, value, HAlign.Default); } }
-
-		public VAlign TextVAlign { get { return this.Get(AppearancePropFlags.TextVAlign, VAlign.Default); } set { this.Set(AppearancePropFlags.TextVAlign, value, VAlign.Default); } }
 
 		public StringTrimming TextTrimming { get { return this.Get(AppearancePropFlags.TextTrimming, StringTrimming.None); } set { this.Set(AppearancePropFlags.TextTrimming, value, StringTrimming.None); } }
 
@@ -298,8 +284,6 @@ namespace Infragistics.Win
 		public Image ImageBackgroundDisabled { get { return this.Get<Image>(AppearancePropFlags.ImageBackgroundDisabled, null); } set { this.Set(AppearancePropFlags.ImageBackgroundDisabled, value, null); } }
 
 		public Padding ImageBackgroundStretchMargins { get { return this.Get(AppearancePropFlags.ImageBackgroundStretchMargins, Padding.Empty); } set { this.Set(AppearancePropFlags.ImageBackgroundStretchMargins, value, Padding.Empty); } }
-
-		public FontData FontData { get { return this.fontData ?? (this.fontData = new FontData(this)); } }
 
 		/// <summary>
 		/// Copies each requested property that is set here into the data and clears its flag, so a
