@@ -89,11 +89,8 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
 			}
 			set
 			{
-				if (this.showLegend == value)
-					return;
-
-				this.showLegend = value;
-				this.NotifyPropChange(GanttViewPropertyIds.ShowLegend);
+				if (GanttViewUtilities.SetValue(ref this.showLegend, value))
+					this.NotifyPropChange(GanttViewPropertyIds.ShowLegend);
 			}
 		}
 
@@ -107,11 +104,8 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
 			}
 			set
 			{
-				if (this.detailsAreaWidth == value)
-					return;
-
-				this.detailsAreaWidth = value;
-				this.NotifyPropChange(GanttViewPropertyIds.DetailsAreaWidth);
+				if (GanttViewUtilities.SetValue(ref this.detailsAreaWidth, value))
+					this.NotifyPropChange(GanttViewPropertyIds.DetailsAreaWidth);
 			}
 		}
 
@@ -219,11 +213,8 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
 
 		private void SetText(ref string field, string value, GanttViewPropertyIds propId)
 		{
-			if (field == value)
-				return;
-
-			field = value;
-			this.NotifyPropChange(propId);
+			if (GanttViewUtilities.SetValue(ref field, value))
+				this.NotifyPropChange(propId);
 		}
 
 		public override bool ShouldSerialize()
