@@ -48,9 +48,14 @@ namespace Infragistics.Win.UltraWinGanttView
 		// The sub-object, created and hooked to the owner's handler on first use.
 		internal static T GetSubObject<T>(ref T subObject, SubObjectPropChangeHandler handler) where T : SubObjectBase, new()
 		{
+			return GetSubObject(ref subObject, handler, () => new T());
+		}
+
+		internal static T GetSubObject<T>(ref T subObject, SubObjectPropChangeHandler handler, Func<T> create) where T : SubObjectBase
+		{
 			if (subObject == null)
 			{
-				subObject = new T();
+				subObject = create();
 				subObject.SubObjectPropChanged += handler;
 			}
 

@@ -207,15 +207,15 @@ namespace Infragistics.Win.UltraWinGanttView
 
 		public bool ShouldSerializeAppearance() { return GanttViewUtilities.HasAppearance(this.appearance); }
 
-		public GridSettings GridSettings { get { return this.GetSettings(ref this.gridSettings, () => new GridSettings()); } }
+		public GridSettings GridSettings { get { return GanttViewUtilities.GetSubObject(ref this.gridSettings, this.subObjectPropChangeHandler, () => new GridSettings()); } }
 
 		public bool ShouldSerializeGridSettings() { return this.gridSettings != null && this.gridSettings.ShouldSerialize(); }
 
-		public TaskSettings TaskSettings { get { return this.GetSettings(ref this.taskSettings, () => new TaskSettings()); } }
+		public TaskSettings TaskSettings { get { return GanttViewUtilities.GetSubObject(ref this.taskSettings, this.subObjectPropChangeHandler, () => new TaskSettings()); } }
 
 		public bool ShouldSerializeTaskSettings() { return this.taskSettings != null && this.taskSettings.ShouldSerialize(); }
 
-		public Timeline TimelineSettings { get { return this.GetSettings(ref this.timelineSettings, () => new Timeline(this)); } }
+		public Timeline TimelineSettings { get { return GanttViewUtilities.GetSubObject(ref this.timelineSettings, this.subObjectPropChangeHandler, () => new Timeline(this)); } }
 
 		public bool ShouldSerializeTimelineSettings() { return this.timelineSettings != null && this.timelineSettings.ShouldSerialize(); }
 
@@ -345,17 +345,6 @@ namespace Infragistics.Win.UltraWinGanttView
 			}
 
 			this.DirtyElements();
-		}
-
-		private T GetSettings<T>(ref T settings, Func<T> create) where T : SubObjectBase
-		{
-			if (settings == null)
-			{
-				settings = create();
-				settings.SubObjectPropChanged += this.subObjectPropChangeHandler;
-			}
-
-			return settings;
 		}
 
 		private void SetValue<T>(ref T target, T value)
