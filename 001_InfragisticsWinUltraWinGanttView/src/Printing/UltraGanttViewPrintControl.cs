@@ -247,13 +247,14 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
 			string[] texts = { settings.TextLeft, settings.TextCenter, settings.TextRight };
 			Rectangle rect = Rectangle.Inflate(this.Rect, -KeyAreaSettings.leftRightMargin / 2, -KeyAreaSettings.leftRightMargin / 2);
 
+			AppearanceData appearance = new AppearanceData();
+			AppearancePropFlags flags = AppearancePropFlags.AllRender;
+			this.InitAppearance(ref appearance, ref flags);
+
 			// The left text is at the top left, the center text in the middle and the right text
 			// at the bottom right, so that all three stay readable in a narrow area.
 			for (int i = 0; i < texts.Length; i++)
 			{
-				AppearanceData appearance = new AppearanceData();
-				AppearancePropFlags flags = AppearancePropFlags.AllRender;
-				this.InitAppearance(ref appearance, ref flags);
 				appearance.TextHAlign = (HAlign)(i + 1);
 				appearance.TextVAlign = (VAlign)(i + 1);
 
