@@ -104,9 +104,12 @@ namespace GanttViewPrint.Tests
 		[InlineData(ShowLegend.OnEveryPage, "11")]
 		[InlineData(ShowLegend.OnBottomOfLastVerticalPage, "01")]
 		[InlineData(ShowLegend.OnTheLegendPage, "001")]
-		public void ShowLegendPlacesTheLegend(ShowLegend showLegend, string legendOnPages)
+		[InlineData(ShowLegend.OnEveryPage, "111", 16f)]	// its rows fill each page exactly
+		public void ShowLegendPlacesTheLegend(ShowLegend showLegend, string legendOnPages, float legendFontSize = 0)
 		{
 			this.Get<UltraComboEditor>("cmbShowLegend").SelectedIndex = (int)showLegend;
+			if (legendFontSize > 0)
+				((AppearanceBase)this.Get<PropertyGrid>("pgLegendAppearances").SelectedObject).FontData.SizeInPoints = legendFontSize;
 
 			this.Preview();
 

@@ -635,7 +635,8 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
 
                 RowsCollection allRows = ganttView.Grid.Rows;
 
-                while (heightRemainingOnPage > 0)
+                // A page filled exactly still looks at the next row, so its end sets the legend.
+                while (heightRemainingOnPage >= 0)
                 {
                     UltraGridRow row = null;
                     // Skips hidden rows. A null row means no rows are left.
@@ -674,7 +675,7 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
                                 case ShowLegend.OnBottomOfLastVerticalPage: break;
                             }
 
-                            heightRemainingOnPage = 0;
+                            heightRemainingOnPage = -1;
                         }
                     }
                     else
@@ -697,12 +698,12 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
                                 break;
                         }
 
-                        heightRemainingOnPage = 0;
+                        heightRemainingOnPage = -1;
                         doneRows = true;
                     }
                 }
 
-                // Pages without rows, such as one that ends right at the row limit, are not added.
+                // Pages without rows are not added.
                 if (pageInfo.HasGridRows)
                 {
                     pageInfo.TotalContentHeight = totalContentHeight;
