@@ -1047,9 +1047,9 @@ namespace Infragistics.Win.UltraWinGanttView
 					
 					// Sort columns by their visible position first so they are added to the destination in order
 					//
-					List<TaskColumnSettings> destinationColumnSettings = new List<TaskColumnSettings>(gridSettings.ColumnSettings.Values);
-					Infragistics.Win.Utilities.SortMergeGeneric<TaskColumnSettings>(destinationColumnSettings, new TaskColumnSettingsVisiblePositionComparer());
-					foreach (TaskColumnSettings sourceColumnSettings in destinationColumnSettings)
+					List<TaskColumnSettings> sortedColumnSettings = new List<TaskColumnSettings>(gridSettings.ColumnSettings.Values);
+					Infragistics.Win.Utilities.SortMergeGeneric<TaskColumnSettings>(sortedColumnSettings, new TaskColumnSettingsVisiblePositionComparer());
+					foreach (TaskColumnSettings sourceColumnSettings in sortedColumnSettings)
 					{
 						// The column settings are looked up by key in the print copy's collection,
 						// which yields the matching column for each key.

@@ -598,7 +598,7 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
         {
             UltraGanttView ganttView = this.GanttView;
 
-            bool printEverything = printInfo.HasAnyColumnsToPrint || printInfo.HasAnyTimelineIntervalsToPrint;
+            bool somethingToPrint = printInfo.HasAnyColumnsToPrint || printInfo.HasAnyTimelineIntervalsToPrint;
 
             Rectangle viewportRectangle = ganttView.UIElement.RectInsideBorders;
 
@@ -621,7 +621,7 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
 
             int heightRemainingOnPage;
             bool doneRows;
-            doneRows = !printEverything;
+            doneRows = !somethingToPrint;
 
             int currentRowIndex = 0;
 
@@ -1112,12 +1112,12 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
                 if (!IsFontDataChange(e.ChangeInfo))
                     return;
 
-                object enumPidGen = e.ChangeInfo.PropId;
-                if (enumPidGen is GanttViewPropertyIds)
+                object propId = e.ChangeInfo.PropId;
+                if (propId is GanttViewPropertyIds)
                 {
                     return;
                 }
-                else if (enumPidGen is UltraPrintDocumentPropertyIds)
+                else if (propId is UltraPrintDocumentPropertyIds)
                 {
                     //
                     // If the base font changed, we need to update our base font cache.
@@ -1146,8 +1146,8 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
                     return false;
 
                 // check to see if the prop is a font data prop
-                object enumPidGen = propChangeInfo.PropId;
-                if (enumPidGen is FontDataPropIds)
+                object propId = propChangeInfo.PropId;
+                if (propId is FontDataPropIds)
                     return true;
 
                 // try to recursively check the trigger
@@ -1157,7 +1157,7 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
 
                 // else, check to see if it is prop that will 
                 // collectively tell us that the font has changed.
-                if (!(enumPidGen is AppearancePropIds))
+                if (!(propId is AppearancePropIds))
                     return false;
 
                 AppearancePropIds pid = (AppearancePropIds)propChangeInfo.PropId;
