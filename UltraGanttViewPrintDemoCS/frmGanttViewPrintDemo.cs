@@ -287,9 +287,9 @@ namespace UltraGanttViewPrintDemo_CS
             Infragistics.Win.UltraWinEditors.UltraNumericEditor num =
                 (Infragistics.Win.UltraWinEditors.UltraNumericEditor)sender;
 
-            // Value holds a boxed int, so it is unboxed to int before widening. A direct (float)
-            // cast from object would throw InvalidCastException. For example, 3 becomes 3.0f.
-            this.ultraGanttViewPrintDocument1.LegendSettings.DetailsAreaWidth = (float)(int)num.Value;
+            // Value holds a boxed int, so it is unboxed to int, which widens to float. A direct
+            // (float) cast from object would throw InvalidCastException. For example, 3 becomes 3.0f.
+            this.ultraGanttViewPrintDocument1.LegendSettings.DetailsAreaWidth = (int)num.Value;
         }
 
         #endregion // editDetailsAreaWidth_ValueChanged

@@ -304,7 +304,7 @@ namespace Infragistics.Win.UltraWinGanttView
 		/// <summary>Loads rows for tasks added since the last paint, then paints.</summary>
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			GanttViewGrid verified = this.Grid;
+			_ = this.Grid;
 			base.OnPaint(e);
 		}
 

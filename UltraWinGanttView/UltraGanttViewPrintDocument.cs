@@ -1667,8 +1667,7 @@ namespace Infragistics.Win.UltraWinGanttView
 		/// </summary>
 		protected override void DeserializeProperty(SerializationEntry entry)
 		{
-			string serializableName = entry.Name;
-			switch (serializableName)
+			switch (entry.Name)
 			{
 				case "LegendSettings":
 				{

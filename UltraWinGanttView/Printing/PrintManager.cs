@@ -254,8 +254,7 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
                 this.printCache = null;
             }
 
-            if (this.printInfo != null)
-                this.printInfo = null;
+            this.printInfo = null;
         }
 
         /// <summary>
@@ -266,7 +265,7 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
         {
             Size placeHolderSize = this.GetPlaceHolderSize();
 
-            Control control = this.GanttView as Control;
+            Control control = this.GanttView;
             if (control != null)
                 control.Size = placeHolderSize;
         }
@@ -531,10 +530,8 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
                     }
                     else if (showTimeline && printTimeline && fullTimelineRange != null && fullTimelineRange.Contains(fullTimelineStart))
                     {
-                        // For example, 530 pixels left with 50-pixel cells gives 10 intervals and
-                        // 30 unused pixels.
+                        // For example, 530 pixels left with 50-pixel cells give 10 intervals.
                         int howManyIntervalsFitOnPage = widthRemainingOnPage / cellExtent;
-                        int unusedWidth = widthRemainingOnPage % cellExtent;
 
                         DateTime timelineStart = fullTimelineStart;
 
@@ -620,8 +617,7 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
             }
 
             int heightRemainingOnPage;
-            bool doneRows;
-            doneRows = !somethingToPrint;
+            bool doneRows = !somethingToPrint;
 
             int currentRowIndex = 0;
 
@@ -903,20 +899,18 @@ namespace Infragistics.Win.UltraWinGanttView.Printing
             if (!control.Created)
                 control.CreateControl();
 
-            Rectangle printRect = rect;
-
             float pageScale = e.Graphics.PageScale;
 
-            control.Size = printRect.Size;
+            control.Size = rect.Size;
 
             control.Location = Point.Empty;
 
             Infragistics.Win.UIElement mainElement = ((IUltraControlElement)control).MainUIElement;
             mainElement.VerifyChildElements(true);
 
-            e.Graphics.TranslateTransform(printRect.X, printRect.Y);
+            e.Graphics.TranslateTransform(rect.X, rect.Y);
             mainElement.Print(e.Graphics, this.printDocument.ClipText);
-            e.Graphics.TranslateTransform(-printRect.X, -printRect.Y);
+            e.Graphics.TranslateTransform(-rect.X, -rect.Y);
 
             if (pageScale != e.Graphics.PageScale)
                 e.Graphics.PageScale = pageScale;
