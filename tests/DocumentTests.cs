@@ -15,7 +15,7 @@ using Xunit;
 
 namespace GanttViewPrint.Tests
 {
-	/// <summary>The print document's jobs and the paging rules, as a caller uses the document.</summary>
+	/// <summary>What the print document does and its paging rules, as a caller uses the document.</summary>
 	public class DocumentTests
 	{
 		private class RecordingDocument : UltraGanttViewPrintDocument

@@ -16,7 +16,7 @@ using Xunit;
 
 namespace GanttViewPrint.Tests
 {
-	/// <summary>The demo's jobs, through the form as Program starts it.</summary>
+	/// <summary>What the demo does, through the form as Program starts it.</summary>
 	public class FormTests : IDisposable
 	{
 		private readonly frmGanttViewPrintDemo form = new frmGanttViewPrintDemo();
